@@ -67,9 +67,9 @@ public class Level : MonoBehaviour
 	{
 		bool stepCompleted = true;
 
-		// In WIN_DESTROY mode the mission is won once every required target across all groups has
+		// In OBJECTIVE mode the mission is won once every required target across all groups has
 		// ended and been destroyed; steps not marked DestroyRequired are ignored.
-		if(ObjectiveMode == eObjectiveMode.WIN_DESTROY)
+		if(ObjectiveMode == eObjectiveMode.OBJECTIVE)
 		{
 			foreach(LevelStepGroup levelGroup in LevelStepGroups)
 			{
@@ -131,8 +131,8 @@ public class Level : MonoBehaviour
 			selectedGUN2 = PlayerPrefs.GetString("L_GUN 2", string.Empty);
 			selectedCANNON1 = PlayerPrefs.GetString("L_CANNON 1", string.Empty);
 			selectedCANNON2 = PlayerPrefs.GetString("L_CANNON 2", string.Empty);
-			selectedM1A1 = PlayerPrefs.GetInt("L_M1A1", 0);
-			selectedM1A2 = PlayerPrefs.GetInt("L_M1A2", 0);
+			selectedM1A1 = PlayerPrefs.GetInt("FLM1A1", 0);
+			selectedM1A2 = PlayerPrefs.GetInt("FLM1A2", 0);
 		}
 		else
 		{
@@ -140,8 +140,8 @@ public class Level : MonoBehaviour
 			selectedGUN2 = PlayerPrefs.GetString("S_GUN 2", string.Empty);
 			selectedCANNON1 = PlayerPrefs.GetString("S_CANNON 1", string.Empty);
 			selectedCANNON2 = PlayerPrefs.GetString("S_CANNON 2", string.Empty);
-			selectedM1A1 = PlayerPrefs.GetInt("S_M1A1", 0);
-			selectedM1A2 = PlayerPrefs.GetInt("S_M1A2", 0);
+			selectedM1A1 = PlayerPrefs.GetInt("FSM1A1", 0);
+			selectedM1A2 = PlayerPrefs.GetInt("FSM1A2", 0);
 		}
 
 		// Setting Guns
@@ -345,9 +345,10 @@ public class Level : MonoBehaviour
 			{
 				ActiveStepGroup.LevelSteps[i] = new LevelStep();
 				// Random.Range with int arguments excludes the upper bound, so only EnemySteps
-				// indices below StepIndex-1 are picked; for StepIndex 0 or 1 the range is (0,-1)
-				// or (0,0), and with equal bounds Unity returns the lower bound.
-				EnemyStep enemyStep = EnemySteps[Random.Range(0, StepIndex-1)];
+				// indices below StepIndex-1, and below EnemySteps.Length, are picked; for StepIndex
+				// 0 or 1 the range is (0,-1) or (0,0), and with equal bounds Unity returns the lower
+				// bound.
+				EnemyStep enemyStep = EnemySteps[Random.Range(0, Mathf.Min(StepIndex-1, EnemySteps.Length))];
 				
 				// Set enemy.
 				ActiveStepGroup.LevelSteps[i].Enemy = enemyStep.Enemy;
@@ -555,7 +556,7 @@ public class Level : MonoBehaviour
 			
 			foreach(LevelStep stepIterator in ActiveStepGroup.LevelSteps)
 			{
-				if(stepIterator.LevelStepState == eLevelStepState.WAITING && elapsedFromLevelStepGroup > stepIterator.Delay)
+				if(stepIterator.LevelStepState == eLevelStepState.NEW && elapsedFromLevelStepGroup > stepIterator.Delay)
 				{
 					Transform enemy = null;
 					
@@ -586,11 +587,11 @@ public class Level : MonoBehaviour
 	
 					if(stepIterator.DestroyRequired)
 					{
-						enemy.GetComponent<GUITarget>().TargetTexture = TargetTextureRed;
+						enemy.GetComponent<MenuGUITarget>().TargetTexture = TargetTextureRed;
 					}
 					else
 					{
-						enemy.GetComponent<GUITarget>().TargetTexture = TargetTextureGreen;
+						enemy.GetComponent<MenuGUITarget>().TargetTexture = TargetTextureGreen;
 					}
 
 					// Marking the step CREATED stops this step from spawning again on the next

@@ -31,7 +31,7 @@ public class MenuBackground : MenuBase
 	protected override void Update()
 	{
 		base.Update();
-		if (WindowState == MenuBase.MenuWindowState.Activated && AutoHideDelay > 0f)
+		if (WindowState == eViewState.VISIBLE && AutoHideDelay > 0f)
 		{
 			TimeLeft -= Time.deltaTime;
 			// Fires every frame while still Activated once the count passes zero; TimeLeft is not

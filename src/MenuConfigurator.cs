@@ -132,7 +132,7 @@ public class MenuConfigurator : MenuBase
         GameObject.Find(groupID).GetComponent<MenuGUITarget>().enabled = true;
       }
       // If the current weaponlist is visible, hide it
-      if (this.transform.GetComponent<MenuWeapon>().WindowState == WindowStates.Shown) {
+      if (this.transform.GetComponent<MenuWeapon>().WindowState == eViewState.VISIBLE) {
         this.transform.GetComponent<MenuWeapon>().Hide();
         this.transform.GetComponent<MenuConfiguratorList>().Show();
       }

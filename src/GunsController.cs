@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GunsController : WeaponBase
+{
+	public int Ammo;
+}
