@@ -26,7 +26,7 @@ namespace UnityEngine
 			{
 				line += Value > 0f ? " on" : " off";
 			}
-			else if (Kind == "Slider" || Kind == "ScrollView")
+			else if (Kind == "Slider" || Kind == "ScrollView" || Value != 0f)
 			{
 				line += " = " + Value;
 			}
