@@ -51,8 +51,9 @@ public class MenuEnd : ViewBase
 		GUILayout.FlexibleSpace();
 		if (GUILayout.Button("CONTINUE", "GreenButton"))
 		{
-			// Only a win is recorded: scores, credits, ammo and the next level.
-			if (won)
+			// A mission is recorded only after a win; a survivor run ends only in game over, and
+			// keeps a new best score then.
+			if (won || Master.GameMode == eGameMode.INFINITE)
 			{
 				Master.ActiveLevel.ConfirmWin();
 			}

@@ -212,8 +212,6 @@ public class MissionTests
 
 	[Theory]
 	[InlineData(eGameMode.SINGLEMISSION, "Mission1", 300, 1000, 800, 0, 6)]
-	[InlineData(eGameMode.INFINITE, "Survivor", 300, 700, 800, 0, 6)]
-	[InlineData(eGameMode.INFINITE, "Survivor", 900, 700, 900, 900, 6)]
 	[InlineData(eGameMode.CAMPAIGN, "Mission6", 300, 700, 800, 300, 7)]
 	public void ContinueAfterAWinKeepsWhatItsModeKeeps(eGameMode mode, string mission, int score, int single, int survivor, int paid, int campaign)
 	{
@@ -230,6 +228,24 @@ public class MissionTests
 		Play.Click("CONTINUE");
 		Assert.Equal(new[] { single, survivor, credits + paid, campaign, 6 }, new[] { Master.SingleMissionScore, Master.SurvivorScore, Master.Credits, Master.LevelCampaign, Master.LevelReached });
 		Assert.Equal("MenuPrincipale", Master.ActiveMenuView);
+	}
+
+	[Fact]
+	public void SurvivorRunKeepsANewBestScoreAtGameOver()
+	{
+		Arsenal("Survivor", eGameMode.INFINITE);
+		Master.SurvivorScore = 50;
+		int credits = Master.Credits;
+		Level level = Playing();
+		EngineHost.Run(0.1f);
+		Crash(level.ActiveStepGroup.LevelSteps[0].EnemyGameObject);
+		int score = level.LevelScore;
+		while (Master.GameState == eGameState.PLAYING)
+			Bomb();
+		EngineHost.Run(0.5f);
+		Play.Click("CONTINUE");
+		Assert.True(score > 50);
+		Assert.Equal(new[] { score, credits + score }, new[] { Master.SurvivorScore, Master.Credits });
 	}
 
 	[Fact]
