@@ -110,11 +110,6 @@ namespace UnityEngine
 		{
 			isPlaying = clip != null;
 		}
-
-		public void Stop()
-		{
-			isPlaying = false;
-		}
 	}
 
 	public static class AudioListener

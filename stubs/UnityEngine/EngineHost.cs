@@ -43,7 +43,6 @@ namespace UnityEngine
 			GUI.sliderNumber = 0;
 			GUI.skin = null;
 			AudioListener.volume = 1f;
-			Time.time = 0f;
 			Application.pendingLevel = null;
 			Application.loadedLevelName = string.Empty;
 		}
@@ -153,7 +152,6 @@ namespace UnityEngine
 			GUI.clickText = null;
 			GUI.sliderNumber = 0;
 			Input.touches.Clear();
-			Time.time += Time.deltaTime;
 			EndFrame();
 		}
 

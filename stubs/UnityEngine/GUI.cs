@@ -137,21 +137,6 @@ namespace UnityEngine
 			Record("Box", text, null, style);
 		}
 
-		public static void Label(Rect position, string text)
-		{
-			Record("Label", text, null, null);
-		}
-
-		public static void Label(Rect position, string text, GUIStyle style)
-		{
-			Record("Label", text, null, style);
-		}
-
-		public static bool Button(Rect position, string text, GUIStyle style)
-		{
-			return Clicked(Record("Button", text, null, style));
-		}
-
 		public static void DrawTexture(Rect position, Texture image)
 		{
 			Record("Texture", null, image, null);
@@ -245,11 +230,6 @@ namespace UnityEngine
 		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options)
 		{
 			GUI.Record("Label", text, null, style);
-		}
-
-		public static void Label(Texture image, GUIStyle style, params GUILayoutOption[] options)
-		{
-			GUI.Record("Label", null, image, style);
 		}
 
 		public static void Box(Texture image, params GUILayoutOption[] options)

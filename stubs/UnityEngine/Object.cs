@@ -216,17 +216,6 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Calls the method of that name on every component of this object that has one.
-		/// </summary>
-		public void SendMessage(string methodName, object value)
-		{
-			foreach (Component component in components.ToArray())
-			{
-				EngineHost.Call(component, methodName, value);
-			}
-		}
-
-		/// <summary>
 		/// The first active object of that name, or null.
 		/// </summary>
 		public static GameObject Find(string name)

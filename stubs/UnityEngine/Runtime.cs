@@ -11,8 +11,6 @@ namespace UnityEngine
 		public const float FrameTime = 0.02f;
 
 		public static float deltaTime { get { return FrameTime; } }
-
-		public static float time { get; internal set; }
 	}
 
 	public static class Screen

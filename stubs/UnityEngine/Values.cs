@@ -199,8 +199,6 @@ namespace UnityEngine
 
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 
-		public static float Cos(float f) { return (float)Math.Cos(f); }
-
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 
 		public const float PI = (float)Math.PI;
