@@ -35,7 +35,7 @@ public class GUIAmmo : MonoBehaviour
 	{
 		if (weapon != null)
 		{
-			GUILayout.Label(string.Format("{0}: {1}/{2}", title, weapon.transform.GetComponentInChildren<GunsController>().Ammo, initialAmmo));
+			GUILayout.Label(string.Format("{0}: {1}/{2}", title, weapon.GetComponentInChildren<GunsController>().Ammo, initialAmmo));
 		}
 	}
 }
