@@ -346,9 +346,8 @@ public class Level : MonoBehaviour
 				ActiveStepGroup.LevelSteps[i] = new LevelStep();
 				// Random.Range with int arguments excludes the upper bound, so only EnemySteps
 				// indices below StepIndex-1, and below EnemySteps.Length, are picked; for StepIndex
-				// 0 or 1 the range is (0,-1) or (0,0), and with equal bounds Unity returns the lower
-				// bound.
-				EnemyStep enemyStep = EnemySteps[Random.Range(0, Mathf.Min(StepIndex-1, EnemySteps.Length))];
+				// 0 or 1 the bound is held at 0, and with equal bounds Unity returns the lower bound.
+				EnemyStep enemyStep = EnemySteps[Random.Range(0, Mathf.Clamp(StepIndex-1, 0, EnemySteps.Length))];
 				
 				// Set enemy.
 				ActiveStepGroup.LevelSteps[i].Enemy = enemyStep.Enemy;

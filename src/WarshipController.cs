@@ -125,8 +125,8 @@ public class WarshipController : MonoBehaviour
 		}
 		else
 		{
-			// The red hit bar starts fully opaque and fades over about one second as OnGUI
-			// subtracts frame time.
+			// The red hit bar starts fully opaque and fades over about one second as each repaint
+			// pass of OnGUI subtracts frame time.
 			afterDamageTime = 1f;
 		}
 	}
@@ -195,7 +195,10 @@ public class WarshipController : MonoBehaviour
 			GUILayout.EndVertical();
 			GUILayout.EndArea();
 			
-			afterDamageTime -= Time.deltaTime;
+			if (Event.current.type == EventType.Repaint)
+			{
+				afterDamageTime -= Time.deltaTime;
+			}
 		}
 	}
 }

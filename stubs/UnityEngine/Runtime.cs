@@ -185,10 +185,18 @@ namespace UnityEngine
 	{
 	}
 
+	public enum EventType
+	{
+		Repaint
+	}
+
 	/// <summary>
-	/// Named by a using directive of the arsenal list; nothing reads it.
+	/// The event of the GUI pass. The stand-in runs one pass a frame, a repaint.
 	/// </summary>
 	public class Event
 	{
+		public static Event current = new Event();
+
+		public EventType type = EventType.Repaint;
 	}
 }

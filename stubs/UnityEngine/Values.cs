@@ -195,6 +195,8 @@ namespace UnityEngine
 
 		public static float Clamp(float value, float min, float max) { return Math.Max(min, Math.Min(max, value)); }
 
+		public static int Clamp(int value, int min, int max) { return Math.Max(min, Math.Min(max, value)); }
+
 		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 
 		public static float Sin(float f) { return (float)Math.Sin(f); }
