@@ -505,8 +505,8 @@ public class Level : MonoBehaviour
 	public void Win()
 	{
 		// Guards against a second call, because UpdateLevelState and NextStep can both reach Win
-		// during the same mission.
-		if(Master.GameState != eGameState.WIN)
+		// during the same mission, and against a win after the ship is lost.
+		if(Master.GameState == eGameState.PLAYING)
 		{
 			Master.GameState = eGameState.WIN;
 	

@@ -102,6 +102,19 @@ public class WarshipTests
 	}
 
 	[Fact]
+	public void AFatalCrashOfTheLastTargetIsNoWin()
+	{
+		Level level = Playing("Mission2");
+		EngineHost.Run(2.1f);
+		LevelStep[] steps = level.LevelStepGroups[0].LevelSteps;
+		Hit(Copy("Bomb"));
+		Hit(Copy("Bomb"));
+		Hit(steps[0].EnemyGameObject);
+		Hit(steps[1].EnemyGameObject);
+		Assert.Equal(eGameState.GAMEOVER, Master.GameState);
+	}
+
+	[Fact]
 	public void HealthBarShrinksWithDamageAndItsHitBarFades()
 	{
 		Playing(intro: false);
