@@ -13,32 +13,6 @@ public class MissionTests
 		Master.SelectedLevelName = mission;
 	}
 
-	/// <summary>
-	/// START, then the camera's intro up to the first frame that plays.
-	/// </summary>
-	private static Level Playing()
-	{
-		Play.Click("START");
-		for (int i = 0; i < 200 && Master.GameState != eGameState.PLAYING; i++)
-			EngineHost.Frame();
-		return Master.ActiveLevel;
-	}
-
-	/// <summary>
-	/// The enemy crashes into the warship, as the physics reports it.
-	/// </summary>
-	private static void Crash(GameObject enemy)
-	{
-		EngineHost.TriggerEnter(GameObject.Find("Warship"), enemy.GetComponent<Collider>());
-	}
-
-	private static void Bomb()
-	{
-		GameObject warship = GameObject.Find("Warship");
-		GameObject bomb = (GameObject)Object.Instantiate(Scenes.Templates["Bomb"], warship.transform.position, Quaternion.identity);
-		EngineHost.TriggerEnter(warship, bomb.GetComponent<Collider>());
-	}
-
 	private static bool Near(Vector3 expected, Vector3 actual)
 	{
 		return Vector3.Distance(expected, actual) < 0.01f;
@@ -90,7 +64,7 @@ public class MissionTests
 	public void StepsReleaseTheirEnemiesAfterTheirDelayThenTheNextGroupStarts()
 	{
 		Arsenal("Mission2");
-		Level level = Playing();
+		Level level = Play.Mission();
 		LevelStepGroup[] groups = level.LevelStepGroups;
 		LevelStep first = groups[0].LevelSteps[0];
 		first.Speed = 2f;
@@ -119,12 +93,12 @@ public class MissionTests
 	public void GroupsWaitForTheirEnemiesOnlyWithWaitAllDestroyed()
 	{
 		Arsenal("Mission3");
-		Level level = Playing();
+		Level level = Play.Mission();
 		LevelStepGroup[] groups = level.LevelStepGroups;
 		EngineHost.Run(2.2f);
-		Crash(groups[0].LevelSteps[0].EnemyGameObject);
+		Play.Hit(groups[0].LevelSteps[0].EnemyGameObject);
 		Assert.Same(groups[0], level.ActiveStepGroup);
-		Crash(groups[0].LevelSteps[1].EnemyGameObject);
+		Play.Hit(groups[0].LevelSteps[1].EnemyGameObject);
 		Assert.Same(groups[1], level.ActiveStepGroup);
 		EngineHost.Run(1.1f);
 		Assert.Same(groups[2], level.ActiveStepGroup);
@@ -138,7 +112,7 @@ public class MissionTests
 	public void SurvivorSendsGrowingWavesOnAndOn()
 	{
 		Arsenal("Survivor", eGameMode.INFINITE);
-		Level level = Playing();
+		Level level = Play.Mission();
 		List<LevelStepGroup> waves = new List<LevelStepGroup>();
 		for (int i = 0; i < 3000 && waves.Count < 8; i++)
 		{
@@ -159,11 +133,11 @@ public class MissionTests
 	public void SurvivorMissionIsWonWhenItsLastGroupIsThrough()
 	{
 		Arsenal("Mission1");
-		Level level = Playing();
+		Level level = Play.Mission();
 		EngineHost.Run(5.5f);
-		Crash(level.LevelStepGroups[1].LevelSteps[0].EnemyGameObject);
+		Play.Hit(level.LevelStepGroups[1].LevelSteps[0].EnemyGameObject);
 		Assert.Equal(eGameState.PLAYING, Master.GameState);
-		Crash(level.LevelStepGroups[1].LevelSteps[1].EnemyGameObject);
+		Play.Hit(level.LevelStepGroups[1].LevelSteps[1].EnemyGameObject);
 		Assert.Equal(eGameState.WIN, Master.GameState);
 		Assert.False(Play.Find<GUIFire>("MainController").enabled);
 		AudioSource music = Play.Find<AudioSource>("Music");
@@ -179,10 +153,10 @@ public class MissionTests
 	public void WinIsReachedOnlyOnce()
 	{
 		Arsenal("Mission2");
-		Level level = Playing();
+		Level level = Play.Mission();
 		EngineHost.Run(3.2f);
-		Crash(level.LevelStepGroups[0].LevelSteps[0].EnemyGameObject);
-		Crash(level.LevelStepGroups[0].LevelSteps[1].EnemyGameObject);
+		Play.Hit(level.LevelStepGroups[0].LevelSteps[0].EnemyGameObject);
+		Play.Hit(level.LevelStepGroups[0].LevelSteps[1].EnemyGameObject);
 		Assert.Equal(eGameState.WIN, Master.GameState);
 		EngineHost.Run(3.1f);
 		level.LevelStepGroups[1].LevelSteps[0].EnemyGameObject.GetComponent<EnemyControllerBase>().EndedCallback();
@@ -197,11 +171,11 @@ public class MissionTests
 		Arsenal("Mission1");
 		PlayerPrefs.SetInt("M1A1", 50);
 		int credits = Master.Credits;
-		Level level = Playing();
+		Level level = Play.Mission();
 		GameObject.Find("GUN 1").GetComponentInChildren<GunsController>().Ammo = 60;
 		EngineHost.Run(5.5f);
-		Crash(level.LevelStepGroups[1].LevelSteps[0].EnemyGameObject);
-		Crash(level.LevelStepGroups[1].LevelSteps[1].EnemyGameObject);
+		Play.Hit(level.LevelStepGroups[1].LevelSteps[0].EnemyGameObject);
+		Play.Hit(level.LevelStepGroups[1].LevelSteps[1].EnemyGameObject);
 		EngineHost.Run(1f);
 		Play.Click("CONTINUE");
 		Assert.True(Play.Shows("Campaign"));
@@ -221,7 +195,7 @@ public class MissionTests
 		Master.LevelCampaign = 6;
 		Master.LevelReached = 6;
 		int credits = Master.Credits;
-		Level level = Playing();
+		Level level = Play.Mission();
 		level.LevelScore = score;
 		level.Win();
 		EngineHost.Run(0.5f);
@@ -236,12 +210,12 @@ public class MissionTests
 		Arsenal("Survivor", eGameMode.INFINITE);
 		Master.SurvivorScore = 50;
 		int credits = Master.Credits;
-		Level level = Playing();
+		Level level = Play.Mission();
 		EngineHost.Run(0.1f);
-		Crash(level.ActiveStepGroup.LevelSteps[0].EnemyGameObject);
+		Play.Hit(level.ActiveStepGroup.LevelSteps[0].EnemyGameObject);
 		int score = level.LevelScore;
 		while (Master.GameState == eGameState.PLAYING)
-			Bomb();
+			Play.Hit(Play.Copy("Bomb"));
 		EngineHost.Run(0.5f);
 		Play.Click("CONTINUE");
 		Assert.True(score > 50);
@@ -253,10 +227,10 @@ public class MissionTests
 	{
 		Arsenal("Mission1");
 		int credits = Master.Credits;
-		Playing();
+		Play.Mission();
 		GameObject.Find("GUN 1").GetComponentInChildren<GunsController>().Ammo = 60;
 		for (int i = 0; i < 3; i++)
-			Bomb();
+			Play.Hit(Play.Copy("Bomb"));
 		Assert.Equal(eGameState.GAMEOVER, Master.GameState);
 		Assert.False(Play.Find<GUIFire>("MainController").enabled);
 		Assert.False(Play.Find<GUIAmmo>("GUIMain").enabled);

@@ -47,6 +47,33 @@ public static class Play
 		return Control(text) != null;
 	}
 
+	/// <summary>
+	/// START in the arsenal, then the camera's intro up to the first frame that plays.
+	/// </summary>
+	public static Level Mission(bool intro = true)
+	{
+		Click("START");
+		for (int i = 0; i < 200 && intro && Master.GameState != eGameState.PLAYING; i++)
+			EngineHost.Frame();
+		return Master.ActiveLevel;
+	}
+
+	/// <summary>
+	/// A fresh copy of the mission's template, placed at the ship, as `hit NAME` makes it.
+	/// </summary>
+	public static GameObject Copy(string template)
+	{
+		return (GameObject)Object.Instantiate(Scenes.Templates[template], GameObject.Find("Warship").transform.position, Quaternion.identity);
+	}
+
+	/// <summary>
+	/// The object hits the warship, as the physics reports it.
+	/// </summary>
+	public static void Hit(GameObject other)
+	{
+		EngineHost.TriggerEnter(GameObject.Find("Warship"), other.GetComponent<Collider>());
+	}
+
 	public static T Find<T>(string name) where T : Component
 	{
 		return GameObject.Find(name).GetComponent<T>();

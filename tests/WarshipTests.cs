@@ -10,23 +10,7 @@ public class WarshipTests
 	{
 		Play.Start("Configurator", "MenuPrincipale", eGameMode.CAMPAIGN);
 		Master.SelectedLevelName = mission;
-		Play.Click("START");
-		for (int i = 0; i < 200 && intro && Master.GameState != eGameState.PLAYING; i++)
-			EngineHost.Frame();
-		return Master.ActiveLevel;
-	}
-
-	/// <summary>
-	/// A fresh copy of the mission's template, placed at the ship, as `hit NAME` makes it.
-	/// </summary>
-	private static GameObject Copy(string template)
-	{
-		return (GameObject)Object.Instantiate(Scenes.Templates[template], GameObject.Find("Warship").transform.position, Quaternion.identity);
-	}
-
-	private static void Hit(GameObject other)
-	{
-		EngineHost.TriggerEnter(GameObject.Find("Warship"), other.GetComponent<Collider>());
+		return Play.Mission(intro);
 	}
 
 	private static float Damage()
@@ -46,22 +30,22 @@ public class WarshipTests
 		Transform warship = GameObject.Find("Warship").transform;
 		Transform camera = Camera.main.transform;
 		Vector3 still = camera.localPosition;
-		GameObject shell = Copy("Shell");
-		Hit(shell);
+		GameObject shell = Play.Copy("Shell");
+		Play.Hit(shell);
 		Assert.Equal(10f / 120f, Damage(), 4);
 		Assert.NotNull(GameObject.Find("DamageSound(Clone)"));
 		EngineHost.Frame();
 		Assert.NotEqual(still, camera.localPosition);
 		Assert.True(shell == null);
-		GameObject bomb = Copy("Bomb");
-		Hit(bomb);
+		GameObject bomb = Play.Copy("Bomb");
+		Play.Hit(bomb);
 		Assert.Equal(50f / 120f, Damage(), 4);
 		Transform effect = GameObject.Find("DamageExplosion(Clone)").transform;
 		Assert.Same(warship, effect.parent);
 		Assert.Equal(1, effect.GetComponentInChildren<ParticleEmitter>().particleCount);
-		GameObject unnamed = Copy("Shell");
+		GameObject unnamed = Play.Copy("Shell");
 		unnamed.GetComponent<ProjectileController>().SourceName = string.Empty;
-		Hit(unnamed);
+		Play.Hit(unnamed);
 		EngineHost.Run(0.5f);
 		Assert.Equal(50f / 120f, Damage(), 4);
 		Assert.True(unnamed != null);
@@ -74,7 +58,7 @@ public class WarshipTests
 		Level level = Playing("Mission2");
 		EngineHost.Run(2.1f);
 		LevelStep[] steps = level.LevelStepGroups[0].LevelSteps;
-		Hit(steps[0].EnemyGameObject);
+		Play.Hit(steps[0].EnemyGameObject);
 		Assert.Equal(20f / 120f, Damage(), 4);
 		Assert.Equal(eLevelStepState.ENDED, steps[0].LevelStepState);
 		Assert.True(steps[0].Destroyed);
@@ -83,7 +67,7 @@ public class WarshipTests
 		EngineHost.Frame();
 		Assert.True(steps[0].EnemyGameObject == null);
 		Assert.Equal(eGameState.PLAYING, Master.GameState);
-		Hit(steps[1].EnemyGameObject);
+		Play.Hit(steps[1].EnemyGameObject);
 		Assert.Equal(eGameState.WIN, Master.GameState);
 	}
 
@@ -92,7 +76,7 @@ public class WarshipTests
 	{
 		Playing();
 		for (int i = 0; i < 3; i++)
-			Hit(Copy("Bomb"));
+			Play.Hit(Play.Copy("Bomb"));
 		Assert.True(GameObject.Find("Fire").GetComponent<ParticleEmitter>().emit);
 		Assert.Equal(0f, Play.Find<WaterSimple>("Ocean").ZSpeed);
 		Assert.Equal(eGameState.GAMEOVER, Master.GameState);
@@ -107,10 +91,10 @@ public class WarshipTests
 		Level level = Playing("Mission2");
 		EngineHost.Run(2.1f);
 		LevelStep[] steps = level.LevelStepGroups[0].LevelSteps;
-		Hit(Copy("Bomb"));
-		Hit(Copy("Bomb"));
-		Hit(steps[0].EnemyGameObject);
-		Hit(steps[1].EnemyGameObject);
+		Play.Hit(Play.Copy("Bomb"));
+		Play.Hit(Play.Copy("Bomb"));
+		Play.Hit(steps[0].EnemyGameObject);
+		Play.Hit(steps[1].EnemyGameObject);
 		Assert.Equal(eGameState.GAMEOVER, Master.GameState);
 	}
 
@@ -122,7 +106,7 @@ public class WarshipTests
 		EngineHost.Run(2.1f);
 		Assert.Equal(512f, Bar("HealthBar").Value);
 		Assert.Null(Bar("HealthRedBar"));
-		Hit(Copy("Shell"));
+		Play.Hit(Play.Copy("Shell"));
 		EngineHost.Frame();
 		Assert.Equal(460.8f, Bar("HealthBar").Value, 2);
 		Assert.Equal(1f, Bar("HealthRedBar").Alpha, 2);
@@ -136,14 +120,14 @@ public class WarshipTests
 	public void HitsCountOnlyWhilePlaying()
 	{
 		Playing(intro: false);
-		GameObject shell = Copy("Shell");
-		Hit(shell);
+		GameObject shell = Play.Copy("Shell");
+		Play.Hit(shell);
 		EngineHost.Frame();
 		Assert.Equal(0f, Damage());
 		Assert.True(shell != null);
 		EngineHost.Run(2.1f);
 		Master.ActiveLevel.Win();
-		Hit(Copy("Bomb"));
+		Play.Hit(Play.Copy("Bomb"));
 		Assert.Equal(0f, Damage());
 	}
 
@@ -153,9 +137,9 @@ public class WarshipTests
 	public void ProjectilesOfAHundredOrMoreActAsBombs(float damage, string effect, string other)
 	{
 		Playing("Mission6");
-		GameObject shell = Copy("Shell");
+		GameObject shell = Play.Copy("Shell");
 		shell.GetComponent<ProjectileController>().Damage = damage;
-		Hit(shell);
+		Play.Hit(shell);
 		Assert.Equal(damage / 250f, Damage(), 4);
 		Assert.NotNull(GameObject.Find(effect));
 		Assert.Null(GameObject.Find(other));
@@ -165,14 +149,14 @@ public class WarshipTests
 	public void ExplodedBombsAndUnhurtEnemiesDoNoDamage()
 	{
 		Level level = Playing();
-		GameObject bomb = Copy("Bomb");
+		GameObject bomb = Play.Copy("Bomb");
 		bomb.GetComponent<BombController>().Exploded = true;
-		Hit(bomb);
+		Play.Hit(bomb);
 		EngineHost.Run(1.1f);
 		Assert.True(bomb == null);
 		LevelStep step = level.LevelStepGroups[0].LevelSteps[0];
 		step.EnemyGameObject.GetComponent<EnemyControllerBase>().DamageLevel = 2;
-		Hit(step.EnemyGameObject);
+		Play.Hit(step.EnemyGameObject);
 		EngineHost.Frame();
 		Assert.Equal(0f, Damage());
 		Assert.Equal(eLevelStepState.CREATED, step.LevelStepState);
