@@ -172,8 +172,7 @@ public class Level : MonoBehaviour
 			
 			if(M1S1)
 			{
-				CannonController cc = gun1.GetComponent<CannonController>();
-				cc.FOVMax -= 5;
+				gun1.GetComponent<CannonController>().FOVMax -= 5;
 			}
 			
 			// Read after the mode-specific ammo and armour changes, so it records what the player
@@ -202,8 +201,7 @@ public class Level : MonoBehaviour
 			
 			if(M1S1)
 			{
-				CannonController cc = gun2.GetComponent<CannonController>();
-				cc.FOVMax -= 5;
+				gun2.GetComponent<CannonController>().FOVMax -= 5;
 			}
 			
 			initialAmmoGun2 = gun2.GetComponentInChildren<GunsController>().Ammo;
@@ -230,8 +228,7 @@ public class Level : MonoBehaviour
 
             if (M1S1)
             {
-                CannonController cc = cannon1.GetComponent<CannonController>();
-                cc.FOVMax -= 5;
+                cannon1.GetComponent<CannonController>().FOVMax -= 5;
             }
 
             initialAmmoCannon1 = cannon1.GetComponentInChildren<GunsController>().Ammo;
@@ -258,8 +255,7 @@ public class Level : MonoBehaviour
 
             if (M1S1)
             {
-                CannonController cc = cannon2.GetComponent<CannonController>();
-                cc.FOVMax -= 5;
+                cannon2.GetComponent<CannonController>().FOVMax -= 5;
             }
 
             initialAmmoCannon2 = cannon2.GetComponentInChildren<GunsController>().Ammo;
@@ -385,7 +381,7 @@ public class Level : MonoBehaviour
 			{
 				// The trajectory index is chosen once per step group from the SplineManager's
 				// list, so grouped enemies follow the same path.
-				ActiveStepGroup.TrajectoryIndex = Random.Range(0, ((SplineManager)ActiveStepGroup.TrajectoriesGroup.GetComponent<SplineManager>()).Trajectories.Count);
+				ActiveStepGroup.TrajectoryIndex = Random.Range(0, ActiveStepGroup.TrajectoriesGroup.GetComponent<SplineManager>().Trajectories.Count);
 			}
 			
 			elapsedFromLevelStepGroup = 0;
@@ -402,7 +398,7 @@ public class Level : MonoBehaviour
 	{
 		if(Master.GameMode == eGameMode.CAMPAIGN)
 		{
-			WarshipController Warship = this.Warship.GetComponent<WarshipController>();
+			WarshipController warship = Warship.GetComponent<WarshipController>();
 			
 			// Only levels below 7 raise LevelReached, and Max keeps it from going backwards when
 			// an earlier level is replayed.
@@ -414,30 +410,30 @@ public class Level : MonoBehaviour
 			Master.LevelCampaign = NextLevel;
 			Master.CampaignScore += LevelScore;
 			Master.Credits += LevelScore;
-			GunsController troPea;
+			GunsController guns;
 
 			if(!string.IsNullOrEmpty(selectedGUN1))
 			{
-				troPea = GameObject.Find("GUN 1").transform.GetComponentInChildren<GunsController>();
-				PlayerPrefs.SetInt(selectedGUN1, troPea.Ammo);
+				guns = GameObject.Find("GUN 1").transform.GetComponentInChildren<GunsController>();
+				PlayerPrefs.SetInt(selectedGUN1, guns.Ammo);
 			}
 			
 			if(!string.IsNullOrEmpty(selectedGUN2))
 			{
-				troPea = GameObject.Find("GUN 2").transform.GetComponentInChildren<GunsController>();
-				PlayerPrefs.SetInt(selectedGUN2, troPea.Ammo);
+				guns = GameObject.Find("GUN 2").transform.GetComponentInChildren<GunsController>();
+				PlayerPrefs.SetInt(selectedGUN2, guns.Ammo);
 			}
 
 			if(!string.IsNullOrEmpty(selectedCANNON1))
 			{
-				troPea = GameObject.Find("CANNON 1").transform.GetComponentInChildren<GunsController>();
-				PlayerPrefs.SetInt(selectedCANNON1, troPea.Ammo);
+				guns = GameObject.Find("CANNON 1").transform.GetComponentInChildren<GunsController>();
+				PlayerPrefs.SetInt(selectedCANNON1, guns.Ammo);
 			}
 			
 			if(!string.IsNullOrEmpty(selectedCANNON2))
 			{
-				troPea = GameObject.Find("CANNON 2").transform.GetComponentInChildren<GunsController>();
-				PlayerPrefs.SetInt(selectedCANNON2, troPea.Ammo);
+				guns = GameObject.Find("CANNON 2").transform.GetComponentInChildren<GunsController>();
+				PlayerPrefs.SetInt(selectedCANNON2, guns.Ammo);
 			}
 			
 			if(PlayerPrefs.GetInt("M1A1", 0) > 0)
@@ -445,12 +441,12 @@ public class Level : MonoBehaviour
 				// After a campaign win the stored value becomes the warship's remaining health as
 				// a percentage, e.g. DamageFactor 0.3 gives 70, and the next mission's armour
 				// bonus is built from it.
-				PlayerPrefs.SetInt("M1A1", Mathf.FloorToInt((1 - Warship.DamageFactor) * 100));
+				PlayerPrefs.SetInt("M1A1", Mathf.FloorToInt((1 - warship.DamageFactor) * 100));
 			}
 			
 			if(PlayerPrefs.GetInt("M1A2", 0) > 0)
 			{
-				PlayerPrefs.SetInt("M1A2", Mathf.FloorToInt((1 - Warship.DamageFactor) * 100));
+				PlayerPrefs.SetInt("M1A2", Mathf.FloorToInt((1 - warship.DamageFactor) * 100));
 			}
 		}
 		else
