@@ -13,21 +13,19 @@ public class MenuBase : ViewBase
 	/// </summary>
 	public void ActivateMenu(string view)
 	{
-		GameObject activeMenu = base.gameObject;
 		// With an empty name nothing is hidden, and GameObject.Find must still locate a match or
 		// the next lines fail.
 		if (!string.IsNullOrEmpty(view))
 		{
-			MenuBase[] components = base.transform.GetComponents<MenuBase>();
-			foreach (MenuBase menuBase in components)
+			foreach (MenuBase menuBase in transform.GetComponents<MenuBase>())
 			{
 				menuBase.Hide();
 			}
 		}
-		activeMenu = GameObject.Find(view);
+		GameObject activeMenu = GameObject.Find(view);
 		List<MenuBase> list = new List<MenuBase>(activeMenu.GetComponents<MenuBase>());
 		// Descending by Order, so for example Order 5 is shown before Order 1.
-		list.Sort((MenuBase a, MenuBase b) => b.Order.CompareTo(a.Order));
+		list.Sort((a, b) => b.Order.CompareTo(a.Order));
 		foreach (MenuBase item in list)
 		{
 			item.enabled = true;

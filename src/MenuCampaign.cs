@@ -27,9 +27,9 @@ public class MenuCampaign : MenuBase
 		base.Start();
 		// Sorted by Level so the list runs from first mission to last whatever the inspector
 		// order.
-		levels = Enumerable.OrderBy(new List<MenuLevel>(MenuLevels), (MenuLevel a) => a.Level).ToList();
+		levels = new List<MenuLevel>(MenuLevels).OrderBy(a => a.Level).ToList();
 		// Throws if no entry has the current campaign level, so MenuLevels must contain it.
-		selectedLevel = Enumerable.First(levels, (MenuLevel a) => a.Level == Master.LevelCampaign);
+		selectedLevel = levels.First(a => a.Level == Master.LevelCampaign);
 	}
 
 	protected override void DrawContent(float ContentWidth, float ContentHeight)
@@ -53,7 +53,7 @@ public class MenuCampaign : MenuBase
 		GUILayout.BeginHorizontal();
 		GUILayout.FlexibleSpace();
 		// Margin times 6 is taken off both sides so the column sits inside its 40% area.
-		GUILayout.BeginVertical(GUILayout.Height(ContentHeight * 0.7f - (float)(Margin * 6)), GUILayout.Width(ContentWidth * 0.4f - (float)(Margin * 6)));
+		GUILayout.BeginVertical(GUILayout.Height(ContentHeight * 0.7f - Margin * 6), GUILayout.Width(ContentWidth * 0.4f - Margin * 6));
 		GUILayout.Space(Margin * 3);
 		scrollPosition = GUILayout.BeginScrollView(scrollPosition, false, true, GUILayout.Width(ContentWidth * 0.37f));
 		foreach (MenuLevel level in levels)
@@ -71,7 +71,7 @@ public class MenuCampaign : MenuBase
 		GUILayout.FlexibleSpace();
 		GUILayout.BeginHorizontal();
 		GUILayout.FlexibleSpace();
-		scrollPosition1 = GUILayout.BeginScrollView(scrollPosition1, false, true, GUILayout.Width(ContentWidth * 0.6f - (float)(Margin * 8)), GUILayout.Height(ContentHeight * 0.7f - (float)(Margin * 8)));
+		scrollPosition1 = GUILayout.BeginScrollView(scrollPosition1, false, true, GUILayout.Width(ContentWidth * 0.6f - Margin * 8), GUILayout.Height(ContentHeight * 0.7f - Margin * 8));
 		// Briefing text stores line breaks as "#rn", turned into real CRLF here.
 		GUILayout.Label(selectedLevel.Title + "\r\n\r\n" + selectedLevel.Description.Replace("#rn", "\r\n"), "NotePad");
 		GUILayout.EndScrollView();
@@ -141,7 +141,7 @@ public class MenuCampaign : MenuBase
 			label = new GUIContent(level.Title);
 		}
 		// Reference equality makes exactly one toggle appear on; clicking any other selects it.
-		if (GUILayout.Toggle((object)selectedLevel == (object)level, label, style, GUILayout.Width(ContentWidth * 0.8f), GUILayout.Height(ContentHeight * 0.15f)))
+		if (GUILayout.Toggle(selectedLevel == level, label, style, GUILayout.Width(ContentWidth * 0.8f), GUILayout.Height(ContentHeight * 0.15f)))
 		{
 			selectedLevel = level;
 		}
@@ -158,11 +158,11 @@ public class MenuCampaign : MenuBase
 		Touch touch = Input.GetTouch(0);
 		// The 0.4 split matches the 40% list column; a touch exactly on the line scrolls neither
 		// view.
-		if (touch.position.x < (float)Screen.width * 0.4f && touch.phase == TouchPhase.Moved)
+		if (touch.position.x < Screen.width * 0.4f && touch.phase == TouchPhase.Moved)
 		{
 			scrollPosition.y += touch.deltaPosition.y;
 		}
-		if (touch.position.x > (float)Screen.width * 0.4f && touch.phase == TouchPhase.Moved)
+		if (touch.position.x > Screen.width * 0.4f && touch.phase == TouchPhase.Moved)
 		{
 			scrollPosition1.y += touch.deltaPosition.y;
 		}
