@@ -116,17 +116,17 @@ public class MenuConfiguratorList : MenuBase
     /// </summary>
     private void DrawItem(DestroyerItem item, float ContentWidth, float ContentHeight, int index)
     {
-        string low = String.Empty;
+        string ammo = String.Empty;
 
         // When nothing is stored, only the capacity is shown. Otherwise current and capacity are
         // shown, for example "40/100".
         if (PlayerPrefs.GetInt(item.ID, 0) == 0)
         {
-            low = String.Format("{0}", item.Ammo);
+            ammo = String.Format("{0}", item.Ammo);
         }
         else
         {
-            low = String.Format("{0}/{1}", PlayerPrefs.GetInt(item.ID, 0), item.Ammo);
+            ammo = String.Format("{0}/{1}", PlayerPrefs.GetInt(item.ID, 0), item.Ammo);
         }
 
         GUILayout.BeginArea(new Rect(Master.ActiveGuiSet.Margin * 2, ContentHeight * 0.35f * index, ContentWidth * 0.88f, ContentHeight * 0.35f), String.Empty, "BoxInt");
@@ -151,7 +151,7 @@ public class MenuConfiguratorList : MenuBase
         GUILayout.BeginHorizontal();
         GUILayout.Label(item.Subtitle);
         GUILayout.FlexibleSpace();
-        GUILayout.Label(low);
+        GUILayout.Label(ammo);
         GUILayout.EndHorizontal();
         GUILayout.EndVertical();
 
@@ -289,9 +289,7 @@ public class MenuConfiguratorList : MenuBase
     /// </summary>
     private void DrawItemSingleMission(DestroyerItem item, float ContentWidth, float ContentHeight, int index)
     {
-        string low = String.Empty;
-
-        low = String.Format("{0}", item.Ammo);
+        string ammo = String.Format("{0}", item.Ammo);
 
         GUILayout.BeginArea(new Rect(Master.ActiveGuiSet.Margin * 2, ContentHeight * 0.35f * index, ContentWidth * 0.86f, ContentHeight * 0.35f), String.Empty, "BoxInt");
         GUILayout.EndArea();
@@ -314,7 +312,7 @@ public class MenuConfiguratorList : MenuBase
         GUILayout.BeginHorizontal();
         GUILayout.Label(item.Subtitle);
         GUILayout.FlexibleSpace();
-        GUILayout.Label(low);
+        GUILayout.Label(ammo);
         GUILayout.EndHorizontal();
         GUILayout.EndVertical();
 
@@ -429,11 +427,9 @@ public class MenuConfiguratorList : MenuBase
     /// </summary>
     private void DrawItemSurvivor(DestroyerItem item, float ContentWidth, float ContentHeight, int index)
     {
-        string low = String.Empty;
-
         // The shown capacity is ten times the item's Ammo, so 30 displays as 300. Only the label
         // changes; the stored ammo is still item.Ammo.
-        low = String.Format("{0}", (item.Ammo * 10));
+        string ammo = String.Format("{0}", item.Ammo * 10);
 
         GUILayout.BeginArea(new Rect(Master.ActiveGuiSet.Margin * 2, ContentHeight * 0.35f * index, ContentWidth * 0.86f, ContentHeight * 0.35f), String.Empty, "BoxInt");
         GUILayout.EndArea();
@@ -456,7 +452,7 @@ public class MenuConfiguratorList : MenuBase
         GUILayout.BeginHorizontal();
         GUILayout.Label(item.Subtitle);
         GUILayout.FlexibleSpace();
-        GUILayout.Label(low);
+        GUILayout.Label(ammo);
         GUILayout.EndHorizontal();
         GUILayout.EndVertical();
 
@@ -594,10 +590,10 @@ public class MenuConfiguratorList : MenuBase
             // Loads the prefab by the item ID minus its first two characters, so "G1B1" loads
             // resource "B1". The ID must have at least two characters and the rest must name a
             // prefab under a Resources folder.
-            GameObject lWeapon = (GameObject)Instantiate((GameObject)Resources.Load(ItemID.Substring(2), typeof(GameObject)));
-            lWeapon.transform.parent = GameObject.Find(GroupID).transform;
-            lWeapon.transform.localPosition = Vector3.zero;
-            lWeapon.transform.localEulerAngles = Vector3.zero;
+            GameObject weapon = (GameObject)Instantiate(Resources.Load(ItemID.Substring(2), typeof(GameObject)));
+            weapon.transform.parent = GameObject.Find(GroupID).transform;
+            weapon.transform.localPosition = Vector3.zero;
+            weapon.transform.localEulerAngles = Vector3.zero;
         }
     }
 
@@ -612,11 +608,9 @@ public class MenuConfiguratorList : MenuBase
         if (Input.touchCount > 0)
         {
             Touch touch = Input.GetTouch(0);
-            Vector2 touchPosition = touch.position;
-
             // Only touches in the left 40% of the screen are used, which matches the list area
             // width.
-            if (touchPosition.x < (Screen.width * 0.4f))
+            if (touch.position.x < (Screen.width * 0.4f))
             {
                 switch (touch.phase)
                 {
