@@ -20,7 +20,7 @@ public class MenuCampaign : MenuBase
 
 	private Vector2 scrollPosition = Vector2.zero;
 
-	private Vector2 scrollPosition1 = Vector2.zero;
+	private Vector2 briefingScrollPosition = Vector2.zero;
 
 	protected override void Start()
 	{
@@ -71,7 +71,7 @@ public class MenuCampaign : MenuBase
 		GUILayout.FlexibleSpace();
 		GUILayout.BeginHorizontal();
 		GUILayout.FlexibleSpace();
-		scrollPosition1 = GUILayout.BeginScrollView(scrollPosition1, false, true, GUILayout.Width(ContentWidth * 0.6f - Margin * 8), GUILayout.Height(ContentHeight * 0.7f - Margin * 8));
+		briefingScrollPosition = GUILayout.BeginScrollView(briefingScrollPosition, false, true, GUILayout.Width(ContentWidth * 0.6f - Margin * 8), GUILayout.Height(ContentHeight * 0.7f - Margin * 8));
 		// Briefing text stores line breaks as "#rn", turned into real CRLF here.
 		GUILayout.Label(selectedLevel.Title + "\r\n\r\n" + selectedLevel.Description.Replace("#rn", "\r\n"), "NotePad");
 		GUILayout.EndScrollView();
@@ -164,7 +164,7 @@ public class MenuCampaign : MenuBase
 		}
 		if (touch.position.x > Screen.width * 0.4f && touch.phase == TouchPhase.Moved)
 		{
-			scrollPosition1.y += touch.deltaPosition.y;
+			briefingScrollPosition.y += touch.deltaPosition.y;
 		}
 	}
 }

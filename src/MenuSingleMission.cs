@@ -9,7 +9,7 @@ using UnityEngine;
 public class MenuSingleMission : MenuBase
 {
 	private Vector2 scrollPosition = Vector2.zero;
-	private Vector2 scrollPosition1 = Vector2.zero;
+	private Vector2 briefingScrollPosition = Vector2.zero;
 
 	public Texture LockedTexture;
 
@@ -92,7 +92,7 @@ public class MenuSingleMission : MenuBase
 		
 		GUILayout.BeginHorizontal();	
 		GUILayout.FlexibleSpace();
-		this.scrollPosition1 = GUILayout.BeginScrollView(this.scrollPosition1, false, true, GUILayout.Width(ContentWidth * 0.6f - Margin * 8), GUILayout.Height(ContentHeight * 0.7f - Margin * 8));
+		this.briefingScrollPosition = GUILayout.BeginScrollView(this.briefingScrollPosition, false, true, GUILayout.Width(ContentWidth * 0.6f - Margin * 8), GUILayout.Height(ContentHeight * 0.7f - Margin * 8));
 		// "#rn" in a description becomes a line break, so authored text can hold breaks as a plain
 		// marker.
 		GUILayout.Label(selectedLevel.Title + "\r\n\r\n" + selectedLevel.Description.Replace("#rn", "\r\n"), "NotePad");			
@@ -139,20 +139,20 @@ public class MenuSingleMission : MenuBase
 	}
 	
 	private void DrawMissionButton(MenuLevel level, float ContentWidth, float ContentHeight) {
-		string guiSetItem = string.Empty;
+		string style = string.Empty;
 		GUIContent content;
 		// Level above LevelReached gets the locked style and padlock texture; equal to
 		// LevelReached counts as unlocked.
 		if(level.Level > Master.LevelReached) {
-			guiSetItem = "LockedMissionButton";
+			style = "LockedMissionButton";
 			content = new GUIContent(level.Title, this.LockedTexture);				
 		}else {
-			guiSetItem = "MissionButton";
+			style = "MissionButton";
 			content = new GUIContent(level.Title);				
 		}
 		// Used as a radio button: the toggle only ever sets selectedLevel, so clicking the current
 		// one leaves it selected.
-		if(GUILayout.Toggle(selectedLevel == level, content, guiSetItem, GUILayout.Width(ContentWidth * 0.8f), GUILayout.Height(ContentHeight * 0.15f))) {
+		if(GUILayout.Toggle(selectedLevel == level, content, style, GUILayout.Width(ContentWidth * 0.8f), GUILayout.Height(ContentHeight * 0.15f))) {
 			selectedLevel = level;
 		}
 	}
@@ -175,7 +175,7 @@ public class MenuSingleMission : MenuBase
 			
 			if(t.position.x > (Screen.width * 0.4f)) {
 				if(t.phase == TouchPhase.Moved) {
-					this.scrollPosition1.y += t.deltaPosition.y;
+					this.briefingScrollPosition.y += t.deltaPosition.y;
 				}	
 			}
 		}

@@ -9,7 +9,7 @@ using UnityEngine;
 public class MenuSurvivor : MenuBase
 {
 	private Vector2 scrollPosition = Vector2.zero;
-	private Vector2 scrollPosition1 = Vector2.zero;
+	private Vector2 briefingScrollPosition = Vector2.zero;
 
 	public Texture LockedTexture;
 
@@ -87,7 +87,7 @@ public class MenuSurvivor : MenuBase
 		
 		GUILayout.BeginHorizontal();	
 		GUILayout.FlexibleSpace();
-		this.scrollPosition1 = GUILayout.BeginScrollView(this.scrollPosition1, false, true, GUILayout.Width(ContentWidth * 0.6f - Margin * 8), GUILayout.Height(ContentHeight * 0.7f - Margin * 8));
+		this.briefingScrollPosition = GUILayout.BeginScrollView(this.briefingScrollPosition, false, true, GUILayout.Width(ContentWidth * 0.6f - Margin * 8), GUILayout.Height(ContentHeight * 0.7f - Margin * 8));
 		// "#rn" markers in the description become line breaks.
 		GUILayout.Label(selectedLevel.Title + "\r\n\r\n" + selectedLevel.Description.Replace("#rn", "\r\n"), "NotePad");			
 		GUILayout.EndScrollView();
@@ -132,12 +132,10 @@ public class MenuSurvivor : MenuBase
 	}
 	
 	private void DrawMissionButton(MenuLevel level, float ContentWidth, float ContentHeight) {
-		string guiSetItem = string.Empty;
-		guiSetItem = "MissionButton";
 		GUIContent content = new GUIContent(level.Title);				
 		
 		// Behaves as a radio button; selection only changes to the clicked level.
-		if(GUILayout.Toggle(selectedLevel == level, content, guiSetItem, GUILayout.Width(ContentWidth * 0.8f), GUILayout.Height(ContentHeight * 0.15f))) {
+		if(GUILayout.Toggle(selectedLevel == level, content, "MissionButton", GUILayout.Width(ContentWidth * 0.8f), GUILayout.Height(ContentHeight * 0.15f))) {
 			selectedLevel = level;
 		}
 	}
@@ -160,7 +158,7 @@ public class MenuSurvivor : MenuBase
 			
 			if(t.position.x > (Screen.width * 0.4f)) {
 				if(t.phase == TouchPhase.Moved) {
-					this.scrollPosition1.y += t.deltaPosition.y;
+					this.briefingScrollPosition.y += t.deltaPosition.y;
 				}	
 			}
 		}
