@@ -19,13 +19,13 @@ public class MenuBackground : MenuBase
 
 	public string NextMenu = string.Empty;
 
-	private float TimeLeft;
+	private float timeLeft;
 
 	protected override void Start()
 	{
 		base.Start();
 		// Countdown starts at Start, so time spent before Start does not count.
-		TimeLeft = AutoHideDelay;
+		timeLeft = AutoHideDelay;
 	}
 
 	protected override void Update()
@@ -33,10 +33,10 @@ public class MenuBackground : MenuBase
 		base.Update();
 		if (WindowState == eViewState.VISIBLE && AutoHideDelay > 0f)
 		{
-			TimeLeft -= Time.deltaTime;
-			// Fires every frame while still Activated once the count passes zero; TimeLeft is not
+			timeLeft -= Time.deltaTime;
+			// Fires every frame while still Activated once the count passes zero; timeLeft is not
 			// reset here.
-			if (TimeLeft <= 0f)
+			if (timeLeft <= 0f)
 			{
 				ActivateMenu(NextMenu);
 			}

@@ -48,12 +48,12 @@ public class WarshipController : MonoBehaviour
 			if (projectileCtrl.Damage >= 100)
 			{
 				// If a bomb, perform extra visual effects.
-				Transform damageSound = (Transform)Instantiate(DamageExplosion, new Vector3(other.transform.position.x, 7f, other.transform.position.z), Quaternion.identity);
+				Transform damageExplosion = (Transform)Instantiate(DamageExplosion, new Vector3(other.transform.position.x, 7f, other.transform.position.z), Quaternion.identity);
 				// Parented to the moving ship so the effect travels with it.
-				damageSound.parent = this.transform;
+				damageExplosion.parent = this.transform;
 			
 				// Explode
-				damageSound.GetComponentInChildren<ParticleEmitter>().Emit();
+				damageExplosion.GetComponentInChildren<ParticleEmitter>().Emit();
 				Camera.main.transform.GetComponent<Shake>().Run(10, 0.2f);
 			}
 			else
@@ -81,11 +81,11 @@ public class WarshipController : MonoBehaviour
 				Camera.main.transform.GetComponent<Shake>().Run();
 			
 				// Damage visual effects.
-				Transform damageSound = (Transform)Instantiate(DamageExplosion, new Vector3(other.transform.position.x, 10f, other.transform.position.z), Quaternion.identity);
-				damageSound.parent = this.transform;
+				Transform damageExplosion = (Transform)Instantiate(DamageExplosion, new Vector3(other.transform.position.x, 10f, other.transform.position.z), Quaternion.identity);
+				damageExplosion.parent = this.transform;
 			
 				// Explode
-				damageSound.GetComponentInChildren<ParticleEmitter>().Emit();
+				damageExplosion.GetComponentInChildren<ParticleEmitter>().Emit();
 			}
 			
 			// Hide bomb.
@@ -104,11 +104,11 @@ public class WarshipController : MonoBehaviour
 			Camera.main.transform.GetComponent<Shake>().Run();
 			
 			// Damage visual effects.
-			Transform damageSound = (Transform)Instantiate(DamageExplosion, new Vector3(other.transform.position.x, 10f, other.transform.position.z), Quaternion.identity);
-			damageSound.parent = this.transform;
+			Transform damageExplosion = (Transform)Instantiate(DamageExplosion, new Vector3(other.transform.position.x, 10f, other.transform.position.z), Quaternion.identity);
+			damageExplosion.parent = this.transform;
 			
 			// Explode
-			damageSound.GetComponentInChildren<ParticleEmitter>().Emit();
+			damageExplosion.GetComponentInChildren<ParticleEmitter>().Emit();
 
 			// Call done.
 			enemyCtrl.EndedCallback();
