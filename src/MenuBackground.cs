@@ -34,7 +34,7 @@ public class MenuBackground : MenuBase
 		if (WindowState == eViewState.VISIBLE && AutoHideDelay > 0f)
 		{
 			timeLeft -= Time.deltaTime;
-			// Fires every frame while still Activated once the count passes zero; timeLeft is not
+			// Fires every frame while still VISIBLE once the count passes zero; timeLeft is not
 			// reset here.
 			if (timeLeft <= 0f)
 			{
