@@ -244,7 +244,7 @@ namespace UnityEngine
 		{
 			foreach (Behaviour behaviour in Live())
 			{
-				if (behaviour.started && behaviour.enabled && !behaviour.destroyed && behaviour.gameObject.activeInHierarchy)
+				if (behaviour.started && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
 				{
 					Call(behaviour, method);
 				}
